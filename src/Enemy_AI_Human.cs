@@ -155,15 +155,15 @@ public class Enemy_AI_Human : MonoBehaviour
                 // Levels 5-11 and below 5 deal 2 damage per hit; level 12 and up deal 9.
                 if (Game_Controller.Instance.selected_Level > 4 && Game_Controller.Instance.selected_Level < 12)
                 {
-                    Game_Controls.Instance.ref_UI_Controller.ref_FPSPlayer_component.ApplyDamage(2, null, false);
+                    Game_Controller.Instance.ref_UIController.ref_FPSPlayer_component.ApplyDamage(2, null, false);
                 }
                 else if (Game_Controller.Instance.selected_Level >= 12)
                 {
-                    Game_Controls.Instance.ref_UI_Controller.ref_FPSPlayer_component.ApplyDamage(9, null, false);
+                    Game_Controller.Instance.ref_UIController.ref_FPSPlayer_component.ApplyDamage(9, null, false);
                 }
                 else
                 {
-                    Game_Controls.Instance.ref_UI_Controller.ref_FPSPlayer_component.ApplyDamage(2, null, false);
+                    Game_Controller.Instance.ref_UIController.ref_FPSPlayer_component.ApplyDamage(2, null, false);
                 }
             }
         }

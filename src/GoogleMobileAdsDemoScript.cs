@@ -386,8 +386,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         #region NativeExpressInitialization
 
         /// <summary>
-        /// Unlike the other requests, this one skips the removeAds check and the shared request
-        /// settings. The 320x150 view is anchored at the top left.
+        /// Unlike the other requests, this one skips the shared request settings; like them, it
+        /// loads nothing while ads are removed. The 320x150 view is anchored at the top left.
         /// </summary>
         public void RequestNativeExpressAdView()
         {
@@ -395,7 +395,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
                 nativeExpressAd = new NativeExpressAdView(adUnitId,
                     new AdSize(320, 150), AdPosition.TopLeft);
 
-                nativeExpressAd.LoadAd(new AdRequest.Builder().Build());
+                if (PlayerPrefs.GetInt("removeAds", 0) == 0)
+                {
+                        nativeExpressAd.LoadAd(new AdRequest.Builder().Build());
+                }
 
                 // Called when an ad request has successfully loaded.
                 this.nativeExpressAd.OnAdLoaded += this.HandleOnAdLoaded;

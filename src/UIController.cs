@@ -18,6 +18,7 @@ public class UIController : MonoBehaviour
     public GameObject ref_fpsPlayer;
     public GameObject ref_fpsWeapons;
     public Camera ref_mainCam;
+    public FPSPlayer ref_FPSPlayer_component;
 
     public GameObject[] ref_GamePlay_panels;
 
