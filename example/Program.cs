@@ -38,7 +38,7 @@ static class Program
 		Host.Step();
 		Show("Soldier_1 is shot: every soldier turns aggressive");
 
-		GameObject.Find("Player_Root").transform.position = new Vector3(0, 0, 12);
+		GameObject.Find("Player").transform.position = new Vector3(0, 0, 12);
 		Host.Run(15f);
 		Show("the player walks forward; the soldiers chase and fire");
 

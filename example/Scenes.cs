@@ -148,7 +148,6 @@ public static class Scenes
 	{
 		GameObject player_Root = Make("Player_Root", false);
 		GameObject player = Make("Player");
-		player.transform.parent = player_Root.transform;
 		Scene_Controller scene = Make<Scene_Controller>("Scene_Controller");
 		scene.ref_joystic = Make("Joystick");
 		scene.player_fake_pos = player.transform;

@@ -10,9 +10,7 @@ public class Scene_Controller : MonoBehaviour
 	public Transform player_fake_pos;
 	public Transform ref_Player_LookAT;
 	public Transform ref_Player_hit_PT;
-	[HideInInspector]
 	public bool EnemyAggresiveMode;
-	[HideInInspector]
 	public int total_Count;
 	int total_Enemies;
 

@@ -333,7 +333,7 @@ public class GameplayTests
 		Enemy_AI_Human1 soldier = Play.Find<Enemy_AI_Human1>();
 		Host.Run(1f);
 		Assert.Equal(Enemy_AI_Human1.enemyMode.happy, soldier.ref_enemyMode);
-		ui.ref_fpsPlayer_root.transform.position = new Vector3(0, 0, 12);
+		ui.ref_fpsPlayer.transform.position = new Vector3(0, 0, 12);
 		List<Enemy_AI_Human1.enemyStatus> seen = Statuses(() => soldier.ref_enemyStatus, 20f);
 		Assert.Equal(Enemy_AI_Human1.enemyMode.aggressive, soldier.ref_enemyMode);
 		Assert.Equal(new[] { Enemy_AI_Human1.enemyStatus.petroling, Enemy_AI_Human1.enemyStatus.chasing, Enemy_AI_Human1.enemyStatus.attacking,
@@ -356,7 +356,7 @@ public class GameplayTests
 		Host.Run(1f);
 		Assert.Equal(start, animal.transform.position);
 		animal.isEnemy_Near_to_Player = true;
-		ui.ref_fpsPlayer_root.transform.position = new Vector3(-20, 0, 0);
+		ui.ref_fpsPlayer.transform.position = new Vector3(-20, 0, 0);
 		Host.Run(1f);
 		Assert.Equal(ui.ref_fpsPlayer.transform.position, animal.GetComponent<NavMeshAgent>().destination);
 		Assert.True(Vector3.Distance(animal.transform.position, ui.ref_fpsPlayer.transform.position) < 20f);
