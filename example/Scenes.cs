@@ -65,6 +65,15 @@ public static class Scenes
 		sound_Controller.Voices_Alert = new[] { Clip("alert_voice_1"), Clip("alert_voice_2") };
 		sound_Controller.DeathVoiceOvers = new[] { Clip("death_voice_1"), Clip("death_voice_2") };
 		sound_Controller.ref_whistles = new[] { Clip("whistle_1"), Clip("whistle_2"), Clip("whistle_3") };
+		sound_Controller.civilianIntraction_Sound = Clip("civilian_interaction");
+		sound_Controller.head_shoot = Clip("head_shot");
+		sound_Controller.ref_bombPlanted = Clip("bomb_planted");
+		sound_Controller.ref_bombDefused = Clip("bomb_defused");
+		sound_Controller.ref_terrorsitWin = Clip("terrorists_win");
+		sound_Controller.VoiceOvers = new AudioClip[8];
+		for (int i = 0; i < sound_Controller.VoiceOvers.Length; i++)
+			sound_Controller.VoiceOvers[i] = Clip("voice_over_" + (i + 1));
+		sound_Controller.ref_vip_voices = new[] { Clip("vip_voice_1") };
 
 		Make<GoogleMobileAdsDemoScript>("Admob");
 		Make<Handle_fakeWorld>("Fake_World").ref_world_Objects = new[] { Make("Backdrop_Hills"), Make("Backdrop_Camp") };
