@@ -26,15 +26,15 @@ public class Animal_Selection_Handler : MonoBehaviour {
 
     void OnEnable() {
 
+        // selectedMission is refreshed first, so the colouring and the Click_Animal call below
+        // use the current mission.
+        selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
+        availableLevels = getAvailableLevels(selectedMission);
         Basic_Level_Settings();
         Next_Btn.SetActive(true);
         animal_name.text = ref_Animals_Details[0].ref_animal_name;
         animal_Image.sprite = ref_Animals_Details[0].ref_animal_sprite;
         Click_Animal(current_level_Cliked);
-        // selectedMission is refreshed only after the colouring and the Click_Animal call above.
-        // Those use the value kept from the previous enable, or 1 on the first.
-        selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
-        availableLevels = getAvailableLevels(selectedMission);
         Debug.Log("JANAB "+current_level_Cliked+ " Alex" + pre_level_Cliked);
     }
 	int getAvailableLevels(int selectedMission){
@@ -52,6 +52,7 @@ public class Animal_Selection_Handler : MonoBehaviour {
 
     public void Click_Animal(int animal_no) {
 
+        current_level_Cliked = animal_no;
         animal_Image.sprite = ref_Animals_Details[animal_no].ref_animal_sprite;
         // Post-increment makes the lock check use animal_no and the name use animal_no + 1.
         // Clicking 0 checks index 0 and shows case 1.
@@ -90,9 +91,8 @@ public class Animal_Selection_Handler : MonoBehaviour {
 
 	void click_Effect(){
 	
-		// This reads the Mission 1 key whatever mission is selected. It whitens open entries, then
-		// greys the current one.
-		int availableLevels = PlayerPrefs.GetInt ("Mission"+1+"Levels", 1);
+		// Whitens the selected mission's open entries, then greys the current one.
+		int availableLevels = getAvailableLevels(selectedMission);
 		
 		for (int i = 0; i < ref_Animals_Details.Length; i++)
 		{

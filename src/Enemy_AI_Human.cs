@@ -194,6 +194,7 @@ public class Enemy_AI_Human : MonoBehaviour
             set_Enemy_Target(current_pt);
             // Points are sampled around the spawn position, not around the player, so the retreat
             // stays inside the patrol area.
+            have_Path = false;
             next_pt = get_validPOS(ref_gameObj_origin, petroling_area);
             ref_anim.Play("RunCarryRifle");
             can_Move = true;
@@ -253,6 +254,7 @@ public class Enemy_AI_Human : MonoBehaviour
         {
             can_Move = true;
             current_pt = next_pt;
+            have_Path = false;
             next_pt = get_validPOS(ref_gameObj_origin, petroling_area);
             ref_anim.Play("RunCarryRifle");
             speed = player_chase_speed;
@@ -550,13 +552,13 @@ public class Enemy_AI_Human : MonoBehaviour
     }
     bool have_Path;
     /// <summary>
-    /// Keeps sampling random points within range of ref_origin until one has a complete NavMesh
-    /// path. It returns at once with the last point if have_Path is already true, and it never
-    /// returns if no reachable point exists.
+    /// Samples up to 1000 random points within range of ref_origin until one has a complete NavMesh
+    /// path. It returns at once with the last point if have_Path is already true, and keeps the
+    /// last point if no reachable point is found.
     /// </summary>
     Vector3 get_validPOS(Vector3 ref_origin, float range)
     {
-        while (!have_Path)
+        for (int tries = 0; !have_Path && tries < 1000; tries++)
         {
             NavMeshHit hit;
 

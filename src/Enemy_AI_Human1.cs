@@ -302,9 +302,8 @@ public class Enemy_AI_Human1 : MonoBehaviour
     }
     public int hit_for_path = 20;
     /// <summary>
-    /// Tries hit_for_path random samples. Each partial or invalid path raises hit_for_path, so the
-    /// limit grows with every failure and the loop stops only on a complete path or a failed
-    /// SamplePosition run. The increase persists across calls.
+    /// Tries hit_for_path random samples and stops at the first complete path; partial and invalid
+    /// paths count as tries.
     /// </summary>
     bool RandomPoint(Vector3 center, float range, out Vector3 result)
     {
@@ -332,17 +331,9 @@ public class Enemy_AI_Human1 : MonoBehaviour
 
                             return true;
                         case NavMeshPathStatus.PathPartial:
-                            if (i <= hit_for_path)
-                            {
-                                hit_for_path++;
-                            }
                             Debug.Log("Partial");
                             break;
                         case NavMeshPathStatus.PathInvalid:
-                            if (i <= hit_for_path)
-                            {
-                                hit_for_path++;
-                            }
                             Debug.Log("Invalid");
                             break;
                     }

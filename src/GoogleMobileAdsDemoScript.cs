@@ -78,10 +78,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         //admob banner at bottom
         public void RequestBanner()
         {
-                // Each call builds a new BannerView and replaces the field. Handlers are attached
-                // before LoadAd so the load result is caught. The view is created even when ads
-                // are removed, but it is then never loaded.
+                // Each call destroys the previous BannerView and builds a new one in the field.
+                // Handlers are attached before LoadAd so the load result is caught. The view is
+                // created even when ads are removed, but it is then never loaded.
                 string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+                if (bannerView != null)
+                {
+                        bannerView.Destroy();
+                }
                 // Create a 320x50 banner at the bottom of the screen.
                 bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 
@@ -103,13 +107,17 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         }
 
         /// <summary>
-        /// Same pattern as the banner: a new InterstitialAd replaces the field on every call.
-        /// ShowInterstitial needs this to have run at least once, because it reads the field
+        /// Same pattern as the banner: a new InterstitialAd replaces the destroyed one on every
+        /// call. ShowInterstitial needs this to have run at least once, because it reads the field
         /// without a null check.
         /// </summary>
         public void RequestInterstitial()
         {
                 string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+                if (interstitial != null)
+                {
+                        interstitial.Destroy();
+                }
                 //instace of interstitial with adunit id
                 interstitial = new InterstitialAd(adUnitId);
 
@@ -392,6 +400,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         public void RequestNativeExpressAdView()
         {
                 string adUnitId = "YOUR_NATIVE_EXPRESS_AD_UNIT_ID";
+                if (nativeExpressAd != null)
+                {
+                        nativeExpressAd.Destroy();
+                }
                 nativeExpressAd = new NativeExpressAdView(adUnitId,
                     new AdSize(320, 150), AdPosition.TopLeft);
 

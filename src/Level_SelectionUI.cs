@@ -16,7 +16,7 @@ public class Level_SelectionUI : MonoBehaviour {
 	int selectedMission;
 	int LevelClicked;
 	int pre_level_Cliked;
-	int current_level_Cliked;
+	int current_level_Cliked = 1;
 
 	public Text Level_Gold_Reward;
 	public Text Level_Cash_Reward;
@@ -37,8 +37,8 @@ public class Level_SelectionUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Offers the unlock button only while the getFreeCoins video is ready. Each opening resets the
-	/// selected level to 1 and rereads the unlocked count for the current mission.
+	/// Offers the unlock button only while the getFreeCoins video is ready. Each opening selects
+	/// level 1 again, sprites included, and rereads the unlocked count for the current mission.
 	/// </summary>
 	void OnEnable ()
 	{
@@ -48,7 +48,7 @@ public class Level_SelectionUI : MonoBehaviour {
 		else{
 			ref_unlock_levelBtn.SetActive(false);
 		}
-		current_level_Cliked = 1;
+		changeSprite (1);
 		Singleton<Game_Controller>.Instance.selected_Level = 1;
 		selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
 		availableLevels = getAvailableLevels (selectedMission);

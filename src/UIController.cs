@@ -115,13 +115,13 @@ public class UIController : MonoBehaviour
 
         if (Input.GetKey(KeyCode.Escape))
         {
-            if (Singleton<Game_Controller>.Instance.ref_soundController != null)
-                Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
-
             // GetKey is true on every frame the key is held, so the activeSelf check stops the
-            // pause from being reapplied. Pausing only happens while the status is None.
+            // pause, and its click sound, from being reapplied. Pausing only happens while the
+            // status is None.
             if (ref_gameStatus.Equals(GameStatus.None) && !ref_gameStatusPanel[0].activeSelf)
             {
+                if (Singleton<Game_Controller>.Instance.ref_soundController != null)
+                    Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
                 Time.timeScale = 0;
                 ref_gameStatusPanel[0].SetActive(true);
             }

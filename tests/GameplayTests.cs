@@ -1,6 +1,7 @@
 // Jobs 7 to 11, 13 to 15 and 18 to 20 of shared/JOBS.md, and the rules of the gameplay side.
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -301,6 +302,17 @@ public class GameplayTests
 		Assert.True(soldier);
 		Host.Run(0.2f);
 		Assert.False(soldier);
+	}
+
+	[Fact]
+	public async Task Soldier_alerted_with_no_reachable_point_near_its_spawn_goes_on()
+	{
+		Play.Level();
+		Enemy_AI_Human soldier = Play.Find<Enemy_AI_Human>("Soldier_1");
+		soldier.ref_gameObj_origin = new Vector3(30, 10, 0);
+		Task alert = Task.Run(soldier.alert_Enemy);
+		Assert.Same(alert, await Task.WhenAny(alert, Task.Delay(10000)));
+		Assert.Equal(Enemy_AI_Human.enemyMode.aggressive, soldier.ref_enemyMode);
 	}
 
 	[Theory]

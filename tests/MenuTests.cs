@@ -176,6 +176,14 @@ public class MenuTests
 		animals.Click_Animal(3);
 		Assert.Equal("bear", animals.animal_name.text);
 		Assert.False(animals.Next_Btn.activeSelf);
+
+		animals.Click_Animal(1);
+		Game_Controller.Instance.selected_Mission = 2;
+		ActionHandler.setUIScreen(0);
+		ActionHandler.setUIScreen(2);
+		colours = animals.ref_Animals_Details.Select(a => a.ref_animal_image.color).ToArray();
+		Assert.Equal(new[] { Color.white, Color.gray, Color.black, Color.black }, colours.Take(4));
+		Assert.False(animals.Next_Btn.activeSelf);
 	}
 
 	[Fact]
@@ -193,6 +201,12 @@ public class MenuTests
 		Assert.Equal(2, Game_Controller.Instance.selected_Level);
 		Assert.Same(levels.ClickedSprite, levels.ref_total_levels[1].ref_level.GetComponent<Image>().sprite);
 		Assert.Same(levels.NormalSprite, levels.ref_total_levels[0].ref_level.GetComponent<Image>().sprite);
+
+		ActionHandler.setUIScreen(0);
+		ActionHandler.setUIScreen(2);
+		Assert.Equal(1, Game_Controller.Instance.selected_Level);
+		Assert.Same(levels.ClickedSprite, levels.ref_total_levels[0].ref_level.GetComponent<Image>().sprite);
+		Assert.Same(levels.NormalSprite, levels.ref_total_levels[1].ref_level.GetComponent<Image>().sprite);
 
 		levels.BasicButtonClick("Next");
 		Host.Run(0.2f);
@@ -263,10 +277,13 @@ public class MenuTests
 	{
 		Play.Menu();
 		GoogleMobileAdsDemoScript ads = Play.Find<GoogleMobileAdsDemoScript>();
+		ads.ShowBanner();
+		BannerView first = ads.bannerView;
 		Host.Load_First_Scene(Scenes.Main_Menu);
 		Host.Step();
 		Assert.Same(ads, GoogleMobileAdsDemoScript.ref_googleAdsInstance);
 		Assert.True(ads);
+		Assert.False(first.shown || first.IsLoaded());
 
 		ads.ShowBanner();
 		Assert.True(ads.bannerView.shown);

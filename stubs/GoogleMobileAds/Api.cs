@@ -1,6 +1,7 @@
 // Stand-in for the mobile ads plugin's API (GoogleMobileAds.Api): it shows nothing and reaches no
 // network. LoadAd marks an ad loaded and raises OnAdLoaded; showing a loaded full-screen ad raises
 // its opening (and for the video started and rewarded) events, then closed, and uses the ad up.
+// Destroy unloads an ad, and hides a banner.
 using System;
 using UnityEngine;
 
@@ -75,6 +76,12 @@ namespace GoogleMobileAds.Api
 			return loaded;
 		}
 
+		/// <summary>Releases the ad: it is no longer loaded.</summary>
+		public virtual void Destroy()
+		{
+			loaded = false;
+		}
+
 		protected void Load()
 		{
 			loaded = true;
@@ -118,6 +125,12 @@ namespace GoogleMobileAds.Api
 
 		public void Hide()
 		{
+			shown = false;
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
 			shown = false;
 		}
 	}
