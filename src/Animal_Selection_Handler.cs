@@ -39,8 +39,7 @@ public class Animal_Selection_Handler : MonoBehaviour {
     }
 	int getAvailableLevels(int selectedMission){
 	
-		int _lvl = PlayerPrefs.GetInt ("Mission"+selectedMission+"Levels", 1);
-		return _lvl;
+		return PlayerPrefs.GetInt ("Mission"+selectedMission+"Levels", 1);
 	
 	}
 	void Start () {

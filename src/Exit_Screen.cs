@@ -37,8 +37,7 @@ public class Exit_Screen : MonoBehaviour {
 		Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
 		yield return new WaitForSeconds(0.1f);
 
-		string temp_Link =  ref_Hot_Games[Id].game_Link;
-		Application.OpenURL(temp_Link);
+		Application.OpenURL(ref_Hot_Games[Id].game_Link);
 		
 	}
 	

@@ -100,8 +100,7 @@ public class Level_SelectionUI : MonoBehaviour {
 	{
 		// Key is built from the mission number, e.g. Mission2Levels; a mission with nothing saved
 		// has one level open.
-		int avl = PlayerPrefs.GetInt ("Mission" + selectedMission + "Levels",1);
-		return avl;
+		return PlayerPrefs.GetInt ("Mission" + selectedMission + "Levels",1);
 	}
 
 	public void show_videoToUnlockLevel ()
