@@ -5,13 +5,13 @@ public class EventManager : MonoBehaviour
 	
     public static event System.Action<int> updateUI = null;
     /// <summary>
-    /// Raises updateUI with s; does nothing while no handler is subscribed.
+    /// Raises updateUI with screen_NO; does nothing while no handler is subscribed.
     /// </summary>
-    public static void UIStatus( int s)
+    public static void UIStatus( int screen_NO)
 	{	
 		if (updateUI != null)
 		{
-			updateUI(s);
+			updateUI(screen_NO);
 		}
 	}
 }

@@ -54,7 +54,7 @@ public class UIController : MonoBehaviour
     [HideInInspector]
     public bool canFire;
 
-    float fireRate;
+    float lastFireTime;
 
     int weaponIndex;
 
@@ -103,11 +103,11 @@ public class UIController : MonoBehaviour
 
     void Update()
     {
-        // While fire is held, FireG is called at most once per 0.27 s. fireRate holds the time of
-        // the last call, not a rate: a call at 10.00 allows the next after 10.27.
+        // While fire is held, FireG is called at most once per 0.27 s. lastFireTime holds the time
+        // of the last call: a call at 10.00 allows the next after 10.27.
         if (canFire)
         {
-            if ((Time.time - fireRate) > 0.27f)
+            if ((Time.time - lastFireTime) > 0.27f)
             {
                 FireG();
             }
@@ -433,7 +433,7 @@ public class UIController : MonoBehaviour
 
     public void FireG()
     {
-        fireRate = Time.time;
+        lastFireTime = Time.time;
     }
 
 

@@ -105,7 +105,7 @@ public class GameplayTests
 	public void Fire_held_calls_fire_at_most_every_027_seconds()
 	{
 		UIController ui = Play.Level();
-		System.Reflection.FieldInfo last_Shot = typeof(UIController).GetField("fireRate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		System.Reflection.FieldInfo last_Shot = typeof(UIController).GetField("lastFireTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 		List<float> shots = new List<float>();
 		ui.firePressed();
 		for (int i = 0; i < 60; i++)
